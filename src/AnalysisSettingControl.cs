@@ -17,8 +17,6 @@ namespace TCD_Utility
     using Iocomp.Classes;
     using Iocomp.Instrumentation;
 
-    using ExcelConvert;
-    using sc_eol2csv;
     using wmgCMS;
 
     /// <summary>

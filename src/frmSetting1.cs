@@ -1,5 +1,4 @@
 using Iocomp.Instrumentation;
-using Iocomp.Instrumentation.Plotting;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -1005,6 +1004,7 @@ namespace TCD_Utility
                     xml.SetAnalysisSetting("AnalysisSetting" + x.ToString(), "ConditionMax", MyAnalysisSettings[x].ConditionMaxString);
                 }
                 xml.Save();
+                config.SetSetting("LastExportAnalysisSettingFile", path);
                 MessageBox.Show(Language.GetValue("Msg", "ExportAnalysisSettingOk"), "", MessageBoxButtons.OK, MessageBoxIcon.Information);
 
             }
@@ -1059,6 +1059,7 @@ namespace TCD_Utility
                         return;
                     }
 
+                    config.SetSetting("LastImportAnalysisSettingFile", openFileDlgOpen.FileName);
                     // The import replaces all current rules and does not merge them. The grid is
                     // rebuilt from the new list so that row indexes match again.
                     MyAnalysisSettings.Clear();
