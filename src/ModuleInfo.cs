@@ -134,7 +134,7 @@ namespace TCD_Utility
                 TimeInSecond = (Sampling * (Count - Count_BeginDistance) ) / 1000;
                 time = TimeSpan.FromSeconds(TimeInSecond);
                 this.txtLogTime.Text = string.Format("{0:D2}h:{1:D2}m:{2:D2}s",
-                        time.Hours,
+                        (long)time.TotalHours,
                         time.Minutes,
                         time.Seconds);
                 // Splits minutes into hours and minutes: 8333 gives "138h:53m".
@@ -279,7 +279,7 @@ namespace TCD_Utility
             {
                 registers[0] = 1;
             }
-            master.WriteSingleRegister((byte)1, (ushort)(0x366 + 10), registers[0]);
+            master.WriteSingleRegister((byte)1, (ushort)(0x36A + 2), registers[0]);
             // Shown before the read-back, so it confirms the writes only.
             MessageBox.Show(Language.GetValue("Msg", "SetOk"));
 

@@ -26,7 +26,9 @@ namespace TCD_Utility.Tests
             {
                 if (DateTime.Now > deadline)
                 {
-                    // A step that never came: close what is open so that the test ends and fails.
+                    // A window that never came or never closed: close what is open so that the
+                    // test ends and fails.
+                    TimedOut = true;
                     foreach (Form open in Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToList())
                         open.Close();
                     return;
@@ -48,10 +50,7 @@ namespace TCD_Utility.Tests
             timer.Start();
         }
 
-        public int Left
-        {
-            get { return steps.Count; }
-        }
+        public bool TimedOut { get; private set; }
 
         public void Dispose()
         {
