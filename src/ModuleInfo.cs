@@ -484,6 +484,7 @@ namespace TCD_Utility
                         tw.WriteLine(Language.GetValue("Msg", "DeviceNotFound"));
                         tw.Close();
                         MessageBox.Show(Language.GetValue("Msg", "DeviceNotFound"));
+                        loaddialog.Close();
                         return;
                     }
                     serialPort.Write("$01ZL\r");

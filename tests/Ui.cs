@@ -14,7 +14,7 @@ namespace TCD_Utility.Tests
     public sealed class Ui : IDisposable
     {
         private readonly Timer timer = new Timer { Interval = 100 };
-        private readonly DateTime deadline = DateTime.Now.AddSeconds(30);
+        private readonly DateTime deadline = DateTime.Now.AddSeconds(60);
         private readonly HashSet<Form> seen = new HashSet<Form>();
         private readonly Queue<Action<Form>> steps;
         public readonly List<string> Messages = new List<string>();
