@@ -21,7 +21,7 @@ namespace TCD_Utility
             }
             else if (args[0] == "analysis")
             {
-                EditAnalysisSettings(App.app.Path + "TCD_Utility.xml");
+                EditAnalysisSettings(App.app.Path + "Config.xml");
             }
         }
 

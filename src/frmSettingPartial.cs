@@ -424,10 +424,9 @@ namespace TCD_Utility
                 txtDisplayName.Text = value;
                 _displayName = value;
             }
-            // Returns the last assigned value, not text typed into txtDisplayName afterwards.
             get
             {
-                return _displayName;
+                return txtDisplayName.Text;
             }
         }
 
