@@ -21,10 +21,11 @@ namespace TCD_Utility
                 foreach (string raw in File.ReadAllLines(App.app.Path + "Language.ini"))
                 {
                     string line = raw.Trim();
+                    int equals = line.IndexOf('=');
                     if (line.StartsWith("[") && line.EndsWith("]"))
                         current = line.Substring(1, line.Length - 2);
-                    else if (line.IndexOf('=') > 0 && !line.StartsWith(";"))
-                        texts[current + "/" + line.Substring(0, line.IndexOf('='))] = line.Substring(line.IndexOf('=') + 1);
+                    else if (equals > 0 && !line.StartsWith(";"))
+                        texts[current + "/" + line.Substring(0, equals)] = line.Substring(equals + 1);
                 }
             }
             string value;

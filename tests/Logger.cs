@@ -15,7 +15,7 @@ namespace TCD_Utility.Tests
     {
         public const string Port = "/dev/ttyUSB7";
         private readonly Process process;
-        public readonly List<string> Lines = new List<string>();
+        private readonly List<string> Lines = new List<string>();
 
         public Logger(params string[] registers)
         {

@@ -79,11 +79,6 @@ namespace TCD_Utility.Tests
             Click(dialog, "Open");
         }
 
-        public static string FileNameOffered(Form dialog)
-        {
-            return dialog.Controls.OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle != ComboBoxStyle.DropDownList).Text;
-        }
-
         private static IEnumerable<Control> AllControls(Control parent)
         {
             foreach (Control c in parent.Controls)
