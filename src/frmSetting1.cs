@@ -808,11 +808,12 @@ namespace TCD_Utility
             if (dgvPreview.CurrentCell == null)
                 return;
             int row = dgvPreview.CurrentCell.RowIndex;
-            // The list entry must go first. Removing the grid row moves the current cell and
-            // raises SelectionChanged, and by then the row index must already be checked against
-            // the shorter list.
+            // The list entry goes first, so that a SelectionChanged raised while the grid row is
+            // removed finds its index checked against the shorter list. The grid may raise it
+            // before the row is gone, so the editor is filled again from the row now current.
             MyAnalysisSettings.RemoveAt(row);
             dgvPreview.Rows.RemoveAt(row);
+            dgvPreview_SelectionChanged(dgvPreview, EventArgs.Empty);
         }
 
         /// <summary>

@@ -132,6 +132,16 @@ namespace TCD_Utility.Tests
         }
 
         [Fact]
+        public void ModifyRightAfterDeleteKeepsTheRuleNowSelected()
+        {
+            string file = Path.Combine(Ui.NewFolder(), "config.xml");
+            using (new Ui(f => { Select(f, 0); Ui.Click(f, "Delete Selected"); Ui.Click(f, "Modify"); Ui.Click(f, "OK"); }))
+                Program.EditAnalysisSettings(file);
+
+            Assert.Equal("T-Range|Time 150°C-185°C|150|185|30|120", Stored(Load(file), "AnalysisSetting0"));
+        }
+
+        [Fact]
         public void ExportOverwritesAFileAndImportBringsTheExportedRulesBack()
         {
             string folder = Ui.NewFolder();
