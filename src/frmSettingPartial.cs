@@ -364,8 +364,8 @@ namespace TCD_Utility
                         {
                             // 設置已經存在的value, Text "-" 代表將Textbox設為disable
                             txtRangeMin.Text = _rangeMin;
-                            // Tag "0" makes txtNumber_KeyPress reject every key, so the "-" cannot
-                            // be edited and RangeMax returns "-".
+                            // Tag "0" makes txtNumber_KeyPress reject every key and the box
+                            // read-only, so the "-" cannot be edited and RangeMax returns "-".
                             txtRangeMax.Text = "-";
                             txtRangeMax.Tag = "0";
                             txtConditionMin.Text = _conditionMin;
@@ -410,6 +410,9 @@ namespace TCD_Utility
                         }
                         break;
                 }
+                // Delete and paste do not go through KeyPress, so a locked box is read-only too.
+                txtRangeMin.ReadOnly = txtRangeMin.Tag.ToString() == "0";
+                txtRangeMax.ReadOnly = txtRangeMax.Tag.ToString() == "0";
             }
             get
             {
