@@ -878,7 +878,8 @@ namespace TCD_Utility
 
         /// <summary>
         /// Copies the editor boxes into the selected rule and then rebuilds that row's Analysis and
-        /// Condition cells. An empty box is saved as 0.
+        /// Condition cells. An empty box is saved as 0. A box that holds no number is shown in a
+        /// message, and the row shows what the rule kept: the boxes before it.
         /// </summary>
         private void btModify_Click(object sender, EventArgs e)
         {
@@ -891,33 +892,40 @@ namespace TCD_Utility
             dgvPreview.Rows[row].Cells[0].Value = txtDisplayName.Text;
             MyAnalysisSettings[row].DisplayName = txtDisplayName.Text;
             // An unlisted SettingType matches no case, so only the display name is updated.
-            switch (type)
+            try
             {
-                case "Slope-Rising":
-                case "T-Range":
-                case "Slope-Falling":
-                    MyAnalysisSettings[row].RangeMinString = txtRangeMin.Text;
-                    MyAnalysisSettings[row].RangeMaxString = txtRangeMax.Text;
-                    MyAnalysisSettings[row].ConditionMinString = txtConditionMin.Text;
-                    MyAnalysisSettings[row].ConditionMaxString = txtConditionMax.Text;
-                    break;
-                case "T-Above":
-                    MyAnalysisSettings[row].RangeMinString = txtRangeMin.Text;
-                    // T-Above ignores the max box, which shows "-", and always stores 100000. This
-                    // keeps the same upper bound that the defaults use and keeps "-" away from
-                    // Double.Parse.
-                    MyAnalysisSettings[row].RangeMaxString = "100000";
-                    MyAnalysisSettings[row].ConditionMinString = txtConditionMin.Text;
-                    MyAnalysisSettings[row].ConditionMaxString = txtConditionMax.Text;
-                    break;
-                case "T-Peak":
-                    // T-Peak has no temperature range. Both range bounds are forced to 0, as in
-                    // its defaults, and only the condition bounds come from the editor.
-                    MyAnalysisSettings[row].RangeMinString = "0";
-                    MyAnalysisSettings[row].RangeMaxString = "0";
-                    MyAnalysisSettings[row].ConditionMinString = txtConditionMin.Text;
-                    MyAnalysisSettings[row].ConditionMaxString = txtConditionMax.Text;
-                    break;
+                switch (type)
+                {
+                    case "Slope-Rising":
+                    case "T-Range":
+                    case "Slope-Falling":
+                        MyAnalysisSettings[row].RangeMinString = txtRangeMin.Text;
+                        MyAnalysisSettings[row].RangeMaxString = txtRangeMax.Text;
+                        MyAnalysisSettings[row].ConditionMinString = txtConditionMin.Text;
+                        MyAnalysisSettings[row].ConditionMaxString = txtConditionMax.Text;
+                        break;
+                    case "T-Above":
+                        MyAnalysisSettings[row].RangeMinString = txtRangeMin.Text;
+                        // T-Above ignores the max box, which shows "-", and always stores 100000. This
+                        // keeps the same upper bound that the defaults use and keeps "-" away from
+                        // Double.Parse.
+                        MyAnalysisSettings[row].RangeMaxString = "100000";
+                        MyAnalysisSettings[row].ConditionMinString = txtConditionMin.Text;
+                        MyAnalysisSettings[row].ConditionMaxString = txtConditionMax.Text;
+                        break;
+                    case "T-Peak":
+                        // T-Peak has no temperature range. Both range bounds are forced to 0, as in
+                        // its defaults, and only the condition bounds come from the editor.
+                        MyAnalysisSettings[row].RangeMinString = "0";
+                        MyAnalysisSettings[row].RangeMaxString = "0";
+                        MyAnalysisSettings[row].ConditionMinString = txtConditionMin.Text;
+                        MyAnalysisSettings[row].ConditionMaxString = txtConditionMax.Text;
+                        break;
+                }
+            }
+            catch (FormatException ex)
+            {
+                MessageBox.Show(ex.Message, "", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             switch (type)
             {
@@ -1044,8 +1052,8 @@ namespace TCD_Utility
             openFileDlgOpen.CheckFileExists = true;
             if (openFileDlgOpen.ShowDialog() == DialogResult.OK)
             {
-                // Any exception inside this block, including a Double.Parse failure on a bad
-                // bound, is swallowed without a message.
+                // An exception inside this block, such as a Double.Parse failure on a bad bound,
+                // is shown in a message.
                 try
                 {
                     //讀取檔案
@@ -1061,9 +1069,11 @@ namespace TCD_Utility
                     }
 
                     config.SetSetting("LastImportAnalysisSettingFile", openFileDlgOpen.FileName);
-                    // The import replaces all current rules and does not merge them. The grid is
+                    // The import replaces all current rules and does not merge them. The rules are
+                    // read into a new list that takes the place of the current one once all are
+                    // read, so a bad bound leaves the list and grid as they were. The grid is
                     // rebuilt from the new list so that row indexes match again.
-                    MyAnalysisSettings.Clear();
+                    List<AnalysisSettings> imported = new List<AnalysisSettings>();
 
                     for (int x = 0; x < sets.Count; x++)
                     {
@@ -1075,8 +1085,9 @@ namespace TCD_Utility
                         temp.ConditionMinString = xml.GetAnalysisSetting(sets[x], "ConditionMin");
                         temp.ConditionMaxString = xml.GetAnalysisSetting(sets[x], "ConditionMax");
 
-                        MyAnalysisSettings.Add(temp);
+                        imported.Add(temp);
                     }
+                    MyAnalysisSettings = imported;
 
                     //顯示內容
                     dgvPreview.Rows.Clear();
@@ -1110,8 +1121,10 @@ namespace TCD_Utility
                         }
                     }
                 }
-                catch (Exception)
-                { }
+                catch (Exception ex)
+                {
+                    MessageBox.Show(ex.Message, "", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                }
             }
         }
     }

@@ -118,6 +118,30 @@ namespace TCD_Utility.Tests
         }
 
         [Fact]
+        public void ModifyWithABoundThatIsNoNumberSaysSoAndShowsWhatTheRuleKept()
+        {
+            string file = Path.Combine(Ui.NewFolder(), "config.xml");
+            List<string> rows = null;
+            Ui ui;
+            using (ui = new Ui(
+                f =>
+                {
+                    Select(f, 1);
+                    Ui.Find<Control>(f, "txtRangeMin").Text = "160";
+                    Ui.Find<Control>(f, "txtRangeMax").Text = "1x";
+                    Ui.Click(f, "Modify");
+                    rows = Rows(f);
+                    Ui.Click(f, "OK");
+                },
+                message => Ui.Click(message, "OK")))
+                Program.EditAnalysisSettings(file);
+
+            Assert.Single(ui.Messages);
+            Assert.Equal("Time 150°C-185°C|160~185(°C)|30~120(sec)", rows[1]);
+            Assert.Equal("T-Range|Time 150°C-185°C|160|185|30|120", Stored(Load(file), "AnalysisSetting1"));
+        }
+
+        [Fact]
         public void DeleteRemovesTheSelectedRule()
         {
             string file = Path.Combine(Ui.NewFolder(), "config.xml");
@@ -195,19 +219,28 @@ namespace TCD_Utility.Tests
         }
 
         [Fact]
-        public void ImportingAFileWithoutRulesSaysSoAndKeepsTheRules()
+        public void ImportingAFileWithoutRulesOrWithABadBoundSaysSoAndKeepsTheRules()
         {
             string folder = Ui.NewFolder();
             string empty = Path.Combine(folder, "empty.asf");
             File.WriteAllText(empty, "<Config />");
+            string bad = Path.Combine(folder, "bad.asf");
+            Project.XMLDefaultConfig rules = Load(bad);
+            rules.SetAnalysisSetting("AnalysisSetting0", "SettingType", "T-Peak");
+            rules.SetAnalysisSetting("AnalysisSetting1", "RangeMin", "abc");
+            rules.Save();
+            string file = Path.Combine(folder, "config.xml");
             List<string> rows = null;
             Ui ui;
-            using (ui = new Ui(f => { Ui.Click(f, "Import"); rows = Rows(f); Ui.Click(f, "OK"); },
-                dialog => Ui.ChooseFile(dialog, empty), message => Ui.Click(message, "OK")))
-                Program.EditAnalysisSettings(Path.Combine(folder, "config.xml"));
+            using (ui = new Ui(f => { Ui.Click(f, "Import"); Ui.Click(f, "Import"); rows = Rows(f); Ui.Click(f, "OK"); },
+                dialog => Ui.ChooseFile(dialog, empty), message => Ui.Click(message, "OK"),
+                dialog => Ui.ChooseFile(dialog, bad), message => Ui.Click(message, "OK")))
+                Program.EditAnalysisSettings(file);
 
-            Assert.Equal(new[] { "The file holds no analysis settings." }, ui.Messages);
+            Assert.Equal("The file holds no analysis settings.", ui.Messages[0]);
+            Assert.Equal(2, ui.Messages.Count);
             Assert.Equal(Defaults, rows);
+            Assert.Equal(6, Load(file).GetAnalysisSettingNames().Count);
         }
     }
 }
