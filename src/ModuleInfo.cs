@@ -219,22 +219,31 @@ namespace TCD_Utility
                 MessageBox.Show(Language.GetValue("Msg", "DeviceNotFound"));
                 return;
             }
-            // Set RTC
-            n = DateTime.Now;
-            registers = new ushort[6];
-            registers[0] = (ushort)(n.Year);
-            registers[1] = (ushort)(n.Month);
-            registers[2] = (ushort)(n.Day);
-            registers[3] = (ushort)(n.Hour);
-            registers[4] = (ushort)(n.Minute);
-            registers[5] = (ushort)(n.Second);
-            master.WriteMultipleRegisters((byte)1, (ushort)(0x360), registers);
+            // A device that does not answer, or a clock it cannot hold, is shown in a message, and
+            // the port is closed either way.
+            try
+            {
+                // Set RTC
+                n = DateTime.Now;
+                registers = new ushort[6];
+                registers[0] = (ushort)(n.Year);
+                registers[1] = (ushort)(n.Month);
+                registers[2] = (ushort)(n.Day);
+                registers[3] = (ushort)(n.Hour);
+                registers[4] = (ushort)(n.Minute);
+                registers[5] = (ushort)(n.Second);
+                master.WriteMultipleRegisters((byte)1, (ushort)(0x360), registers);
 
-            // Read RTC
-            registers = master.ReadHoldingRegisters(slaveID, (ushort)0x360, (ushort)6);
-            n = new DateTime(registers[0], registers[1], registers[2], registers[3], registers[4], registers[5]);
-            this.txtRTC.Text = n.ToString("yyyy/MM/dd HH:mm:ss");
-            this.txtPCTime.Text = DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss");
+                // Read RTC
+                registers = master.ReadHoldingRegisters(slaveID, (ushort)0x360, (ushort)6);
+                n = new DateTime(registers[0], registers[1], registers[2], registers[3], registers[4], registers[5]);
+                this.txtRTC.Text = n.ToString("yyyy/MM/dd HH:mm:ss");
+                this.txtPCTime.Text = DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss");
+            }
+            catch( Exception ex )
+            {
+                MessageBox.Show(ex.Message);
+            }
 
             ClosePort();
         }
@@ -259,74 +268,82 @@ namespace TCD_Utility
                 return;
             }
 
-            // Text that is empty, negative or above 65535 falls back to 1 second.
-            if (UInt16.TryParse(this.txtSampleSec.Text, out registers[0]) == false )
+            // As in Adjust Time, a failure is shown in a message and the port is closed.
+            try
             {
-                registers[0] = 1;
-            }
-            // Same rule for the 10 ms part, falling back to 0.
-            if (UInt16.TryParse(this.txtSample10ms.Text, out registers[1]) == false )
-            {
-                registers[1] = 0;
-            }
-            master.WriteMultipleRegisters((byte)1, (ushort)(0x366 + 0xC), registers);
+                // Text that is empty, negative or above 65535 falls back to 1 second.
+                if (UInt16.TryParse(this.txtSampleSec.Text, out registers[0]) == false )
+                {
+                    registers[0] = 1;
+                }
+                // Same rule for the 10 ms part, falling back to 0.
+                if (UInt16.TryParse(this.txtSample10ms.Text, out registers[1]) == false )
+                {
+                    registers[1] = 0;
+                }
+                master.WriteMultipleRegisters((byte)1, (ushort)(0x366 + 0xC), registers);
 
-            if( this.cmbLogOverWrite.SelectedIndex == 0 )
-            {
-                registers[0] = 0;
-            }
-            else
-            {
-                registers[0] = 1;
-            }
-            master.WriteSingleRegister((byte)1, (ushort)(0x36A + 2), registers[0]);
-            // Shown before the read-back, so it confirms the writes only.
-            MessageBox.Show(Language.GetValue("Msg", "SetOk"));
+                if( this.cmbLogOverWrite.SelectedIndex == 0 )
+                {
+                    registers[0] = 0;
+                }
+                else
+                {
+                    registers[0] = 1;
+                }
+                master.WriteSingleRegister((byte)1, (ushort)(0x36A + 2), registers[0]);
+                // Shown before the read-back, so it confirms the writes only.
+                MessageBox.Show(Language.GetValue("Msg", "SetOk"));
 
-            // Sampling
-            registers = master.ReadHoldingRegisters(slaveID, (ushort)(0x366 + 0xC), (ushort)(0x2));
-            this.txtSampleSec.Text = registers[0].ToString();
-            this.txtSample10ms.Text = registers[1].ToString();
-            // Same millisecond and max-time arithmetic as in ModuleInfo_Load.
-            Sampling = registers[0] * 1000 + registers[1] * 10;
-            MaxLogCount = 0;
+                // Sampling
+                registers = master.ReadHoldingRegisters(slaveID, (ushort)(0x366 + 0xC), (ushort)(0x2));
+                this.txtSampleSec.Text = registers[0].ToString();
+                this.txtSample10ms.Text = registers[1].ToString();
+                // Same millisecond and max-time arithmetic as in ModuleInfo_Load.
+                Sampling = registers[0] * 1000 + registers[1] * 10;
+                MaxLogCount = 0;
 
-            switch (this.sModuleName)
-            {
-                case "TCD-104":
-                    MaxLogCount = (Sampling * 500000 / 1000 / 60);
-                    this.txtMaxLogCount.Text = "500000";
-                    break;
-                case "TCD-108":
-                    MaxLogCount = (Sampling * 330000 / 1000 / 60);
-                    this.txtMaxLogCount.Text = "330000";
-                    break;
-            }
-            this.txtMaxLogTime.Text = (MaxLogCount / 60).ToString() + "h:" + (MaxLogCount % 60).ToString() + "m";
+                switch (this.sModuleName)
+                {
+                    case "TCD-104":
+                        MaxLogCount = (Sampling * 500000 / 1000 / 60);
+                        this.txtMaxLogCount.Text = "500000";
+                        break;
+                    case "TCD-108":
+                        MaxLogCount = (Sampling * 330000 / 1000 / 60);
+                        this.txtMaxLogCount.Text = "330000";
+                        break;
+                }
+                this.txtMaxLogTime.Text = (MaxLogCount / 60).ToString() + "h:" + (MaxLogCount % 60).ToString() + "m";
 
-            registers = master.ReadHoldingRegisters(slaveID, (ushort)(0x36A), 3);
-            switch (registers[0])
-            {
-                case 0:
-                    this.txtDataLogStatus.Text = "0 (stopped)";
-                    break;
-                case 1:
-                    this.txtDataLogStatus.Text = "1 (running)";
-                    break;
-                case 2:
-                    this.txtDataLogStatus.Text = "2 (paused)";
-                    break;
-                default:
-                    this.txtDataLogStatus.Text = registers[0].ToString() + " (error)";
-                    break;
+                registers = master.ReadHoldingRegisters(slaveID, (ushort)(0x36A), 3);
+                switch (registers[0])
+                {
+                    case 0:
+                        this.txtDataLogStatus.Text = "0 (stopped)";
+                        break;
+                    case 1:
+                        this.txtDataLogStatus.Text = "1 (running)";
+                        break;
+                    case 2:
+                        this.txtDataLogStatus.Text = "2 (paused)";
+                        break;
+                    default:
+                        this.txtDataLogStatus.Text = registers[0].ToString() + " (error)";
+                        break;
+                }
+                if (registers[2] == 0)
+                {
+                    cmbLogOverWrite.SelectedIndex = 0;
+                }
+                else
+                {
+                    cmbLogOverWrite.SelectedIndex = 1;
+                }
             }
-            if (registers[2] == 0)
+            catch( Exception ex )
             {
-                cmbLogOverWrite.SelectedIndex = 0;
-            }
-            else
-            {
-                cmbLogOverWrite.SelectedIndex = 1;
+                MessageBox.Show(ex.Message);
             }
             ClosePort();
         }
@@ -347,17 +364,18 @@ namespace TCD_Utility
                 {
                     // WMI captions look like "USB Serial Device (COM3)".
                     var ports = searcher.Get().Cast<ManagementBaseObject>().ToList().Select(p => p["Caption"].ToString());
-                    // Builds "COMn - caption" for each port the framework lists; ports without a
-                    // WMI caption get nothing after the dash.
-                    var portList = SerialPort.GetPortNames().Select(n => n + " - " + ports.FirstOrDefault(s => s.Contains(n))).ToList();
+                    // Builds "COMn - caption" for each port the framework lists, with the caption
+                    // that names that port in parentheses, so COM1 does not take the caption of
+                    // COM10; ports without a WMI caption get nothing after the dash.
+                    var portList = SerialPort.GetPortNames().Select(n => n + " - " + ports.FirstOrDefault(s => s.Contains("(" + n + ")"))).ToList();
                     foreach (string s in portList)
                     {
                         if( s.IndexOf("LANNOTRA TCD") > -1 )
                         {
-                            // Recovers the bare port name from the matched caption string.
+                            // Recovers the bare port name from the parentheses of the matched caption.
                             for (int i = 0; i < SerialPort.GetPortNames().Length; i++ )
                             {
-                                if (s.IndexOf(SerialPort.GetPortNames()[i]) > -1)
+                                if (s.IndexOf("(" + SerialPort.GetPortNames()[i] + ")") > -1)
                                 {
                                     _port = SerialPort.GetPortNames()[i];
                                     serialPort.PortName = _port;
@@ -426,7 +444,8 @@ namespace TCD_Utility
                 tw.WriteLine("Module=" + this.sModuleName );
                 tw.WriteLine("Firmware=" + sFirmwareFile);
                 // The chosen file's path must contain the model name read at load, e.g. "TCD-104".
-                if( sFirmwareFile.IndexOf(this.sModuleName) < 0 )
+                // Without a model read at load, every file is refused.
+                if( this.sModuleName == "" || sFirmwareFile.IndexOf(this.sModuleName) < 0 )
                 {
                     tw.WriteLine("Firmware file name does not contain " + this.sModuleName + ".");
                     tw.Close();
@@ -524,9 +543,8 @@ namespace TCD_Utility
                                     // File.Delete does nothing when the file is absent, so the
                                     // first install also works.
                                     File.Delete(sName);
-                                    BinaryWriter fw = new BinaryWriter(new FileStream(sName, FileMode.Create));
-                                    fw.Write(OutputBytes);
-                                    fw.Close();
+                                    using (BinaryWriter fw = new BinaryWriter(new FileStream(sName, FileMode.Create)))
+                                        fw.Write(OutputBytes);
                                     System.Threading.Thread.Sleep(1000);
                                     bSuccess = true;
                                     bWait = false;

@@ -67,16 +67,19 @@ namespace TCD_Utility.Tests
         }
 
         [Fact]
-        public void AFileWhoseNameLacksTheModelIsRefused()
+        public void AFileWhoseNameLacksTheModelOrAnyFileForAnUnknownModelIsRefused()
         {
             string file = Path.Combine(Ui.NewFolder(), "TCD-108_v106.enc");
             File.WriteAllBytes(file, new byte[40000]);
-            string messages;
+            string messages, unknown;
             using (Logger logger = new Logger(ModuleInfoTests.Tcd104))
                 messages = Update(file, message => Ui.Click(message, "OK"));
+            using (Logger logger = new Logger("0x1E1=0x105", "0x1E2=0x999", "0x1E3=0x5443", "0x366=10", "0x372=1"))
+                unknown = Update(file, message => Ui.Click(message, "OK"));
 
             Assert.Equal("Firmware file name does not contain TCD-104.", messages);
-            Assert.EndsWith("Firmware file name does not contain TCD-104.\n", LastLog());
+            Assert.Equal("Firmware file name does not contain .", unknown);
+            Assert.EndsWith("Firmware file name does not contain .\n", LastLog());
         }
     }
 }

@@ -14,14 +14,20 @@ namespace TCD_Utility.Tests
     public sealed class Logger : IDisposable
     {
         public const string Port = "/dev/ttyUSB7";
+        private readonly string port;
         private readonly Process process;
         private readonly List<string> Lines = new List<string>();
 
-        public Logger(params string[] registers)
+        public Logger(params string[] registers) : this(Port, registers)
         {
+        }
+
+        public Logger(string port, string[] registers)
+        {
+            this.port = port;
             string script = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../stubs/logger.py"));
             process = new Process();
-            process.StartInfo = new ProcessStartInfo("python3", "\"" + script + "\" --port " + Port + " " + string.Join(" ", registers))
+            process.StartInfo = new ProcessStartInfo("python3", "\"" + script + "\" --port " + port + " " + string.Join(" ", registers))
             {
                 UseShellExecute = false,
                 RedirectStandardOutput = true
@@ -39,11 +45,21 @@ namespace TCD_Utility.Tests
                 return Lines.Any(l => l.StartsWith(line));
         }
 
+        /// <summary>
+        /// Sends a signal to the stand-in: STOP makes it a logger that does not answer, CONT
+        /// lets it go on.
+        /// </summary>
+        public void Signal(string name)
+        {
+            Process.Start("kill", "-" + name + " " + process.Id).WaitForExit();
+        }
+
         public void Dispose()
         {
-            Process.Start("kill", "-TERM " + process.Id).WaitForExit();
+            Signal("TERM");
+            Signal("CONT");
             process.WaitForExit();
-            for (int i = 0; i < 100 && File.Exists(Port); i++)
+            for (int i = 0; i < 100 && File.Exists(port); i++)
                 Thread.Sleep(50);
         }
     }

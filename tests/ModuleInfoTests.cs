@@ -1,5 +1,7 @@
 using System;
+using System.Diagnostics;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Xunit;
@@ -56,6 +58,32 @@ namespace TCD_Utility.Tests
         }
 
         [Fact]
+        public void AdjustTimeThatGetsNoAnswerSaysSoAndLeavesThePortFreeForTheNext()
+        {
+            string rtc = null;
+            Ui ui;
+            using (Logger logger = new Logger(Tcd104))
+            using (ui = new Ui(
+                f =>
+                {
+                    logger.Signal("STOP");
+                    Ui.Click(f, "Adjust Time");
+                    logger.Signal("CONT");
+                    System.Threading.Thread.Sleep(500);
+                    Ui.Click(f, "Adjust Time");
+                    rtc = Ui.Find<Control>(f, "txtRTC").Text;
+                    f.Close();
+                },
+                message => Ui.Click(message, "OK")))
+            using (ModuleInfo form = new ModuleInfo())
+                form.ShowDialog();
+
+            Assert.Single(ui.Messages);
+            DateTime read = DateTime.ParseExact(rtc, "yyyy/MM/dd HH:mm:ss", CultureInfo.InvariantCulture);
+            Assert.InRange((DateTime.Now - read).TotalSeconds, -1, 5);
+        }
+
+        [Fact]
         public void SetWritesSamplingAndOverwriteAndShowsWhatIsReadBack()
         {
             string shown = null;
@@ -90,6 +118,26 @@ namespace TCD_Utility.Tests
                 form.ShowDialog();
 
             Assert.Equal("|105|||10|7 (error)", shown);
+        }
+
+        [Fact]
+        public void TheLoggerIsFoundOnItsOwnPortBesideAPortWhoseNameBeginsTheSame()
+        {
+            // The newer port comes first in the list of ports here, so the other port is made last.
+            string model = null;
+            using (new Logger("/dev/ttyUSB17", Tcd104))
+            using (Process other = Process.Start("socat", "PTY,link=/dev/ttyUSB1,rawer PTY,link=/tmp/tcd-other,rawer"))
+            {
+                for (int i = 0; i < 100 && !File.Exists("/dev/ttyUSB1"); i++)
+                    System.Threading.Thread.Sleep(50);
+                using (new Ui(f => { model = Ui.Find<Control>(f, "txtModulename").Text; f.Close(); }))
+                using (ModuleInfo form = new ModuleInfo())
+                    form.ShowDialog();
+                Process.Start("kill", "-TERM " + other.Id).WaitForExit();
+                other.WaitForExit();
+            }
+
+            Assert.Equal("TCD-104", model);
         }
 
         [Fact]
