@@ -62,7 +62,7 @@ namespace TCD_Utility
             {
                 // Block at 0x1E0: [1] firmware version, [2] model code, [3] a check value that
                 // must equal 0x5443 before the model code is used.
-                registers = master.ReadHoldingRegisters(slaveID, (ushort)(0x1E0), (ushort)(0x4));
+                registers = master.ReadHoldingRegisters(slaveID, 0x1E0, 0x4);
                 // Shown in hex, so 0x105 displays as "105".
                 this.txtFirmwareVersion.Text = registers[1].ToString("X");
                 if( registers[3] == 0x5443 )
@@ -85,7 +85,7 @@ namespace TCD_Utility
                 if( this.sModuleName.Length > 0 )
                 {
                     // Read RTC and show PC time.
-                    registers = master.ReadHoldingRegisters(slaveID, (ushort)(0x360), (ushort)(0x6));
+                    registers = master.ReadHoldingRegisters(slaveID, 0x360, 0x6);
                     // Registers hold year, month, day, hour, minute, second in that order, the
                     // same order btAdjustTime writes. Out-of-range values make DateTime throw.
                     rtc = new DateTime(registers[0], registers[1], registers[2], registers[3], registers[4], registers[5]);
@@ -95,20 +95,20 @@ namespace TCD_Utility
                 }
                 // Log count
                 Count_BeginAddress = 0x366;
-                CountRegisters = master.ReadHoldingRegisters(slaveID, (ushort)(Count_BeginAddress), (ushort)(0x2));
+                CountRegisters = master.ReadHoldingRegisters(slaveID, (ushort)(Count_BeginAddress), 0x2);
                 // Two registers form one 32-bit value, low word first: [0x86A0, 0x0001] gives
                 // 0x186A0 = 100000. The uint cast keeps values with the high bit set positive.
                 Count = (uint)((CountRegisters[1] << 16) | (CountRegisters[0]));
 
                 Count_BeginAddress = 0x382;
-                CountRegisters = master.ReadHoldingRegisters(slaveID, (ushort)(Count_BeginAddress), (ushort)(0x2));
+                CountRegisters = master.ReadHoldingRegisters(slaveID, (ushort)(Count_BeginAddress), 0x2);
                 Count_BeginDistance = (uint)((CountRegisters[1] << 16) | (CountRegisters[0]));
                 // The shown count is the difference of the two counters, e.g. 1500 - 300 = 1200
                 // records.
                 this.txtLogCount.Text = (Count - Count_BeginDistance).ToString();
 
                 // Sampling
-                CountRegisters = master.ReadHoldingRegisters(slaveID, (ushort)(0x366 + 0xC), (ushort)(0x2));
+                CountRegisters = master.ReadHoldingRegisters(slaveID, 0x366 + 0xC, 0x2);
                 this.txtSampleSec.Text = CountRegisters[0].ToString();
                 this.txtSample10ms.Text = CountRegisters[1].ToString();
                 // Interval in milliseconds from whole seconds plus 10 ms units: 2 s and 50 gives
@@ -141,7 +141,7 @@ namespace TCD_Utility
                 this.txtMaxLogTime.Text = ( MaxLogCount/60).ToString() + "h:" + (MaxLogCount % 60).ToString() + "m";
 
                 // Block at 0x36A: [0] logger status, [2] overwrite flag; [1] is read but not used.
-                registers = master.ReadHoldingRegisters(slaveID, (ushort)(0x36A), 3);
+                registers = master.ReadHoldingRegisters(slaveID, 0x36A, 3);
                 switch( registers[0] )
                 {
                     case 0:
@@ -232,10 +232,10 @@ namespace TCD_Utility
                 registers[3] = (ushort)(n.Hour);
                 registers[4] = (ushort)(n.Minute);
                 registers[5] = (ushort)(n.Second);
-                master.WriteMultipleRegisters((byte)1, (ushort)(0x360), registers);
+                master.WriteMultipleRegisters(slaveID, 0x360, registers);
 
                 // Read RTC
-                registers = master.ReadHoldingRegisters(slaveID, (ushort)0x360, (ushort)6);
+                registers = master.ReadHoldingRegisters(slaveID, 0x360, 6);
                 n = new DateTime(registers[0], registers[1], registers[2], registers[3], registers[4], registers[5]);
                 this.txtRTC.Text = n.ToString("yyyy/MM/dd HH:mm:ss");
                 this.txtPCTime.Text = DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss");
@@ -281,7 +281,7 @@ namespace TCD_Utility
                 {
                     registers[1] = 0;
                 }
-                master.WriteMultipleRegisters((byte)1, (ushort)(0x366 + 0xC), registers);
+                master.WriteMultipleRegisters(slaveID, 0x366 + 0xC, registers);
 
                 if( this.cmbLogOverWrite.SelectedIndex == 0 )
                 {
@@ -291,12 +291,12 @@ namespace TCD_Utility
                 {
                     registers[0] = 1;
                 }
-                master.WriteSingleRegister((byte)1, (ushort)(0x36A + 2), registers[0]);
+                master.WriteSingleRegister(slaveID, 0x36A + 2, registers[0]);
                 // Shown before the read-back, so it confirms the writes only.
                 MessageBox.Show(Language.GetValue("Msg", "SetOk"));
 
                 // Sampling
-                registers = master.ReadHoldingRegisters(slaveID, (ushort)(0x366 + 0xC), (ushort)(0x2));
+                registers = master.ReadHoldingRegisters(slaveID, 0x366 + 0xC, 0x2);
                 this.txtSampleSec.Text = registers[0].ToString();
                 this.txtSample10ms.Text = registers[1].ToString();
                 // Same millisecond and max-time arithmetic as in ModuleInfo_Load.
@@ -316,7 +316,7 @@ namespace TCD_Utility
                 }
                 this.txtMaxLogTime.Text = (MaxLogCount / 60).ToString() + "h:" + (MaxLogCount % 60).ToString() + "m";
 
-                registers = master.ReadHoldingRegisters(slaveID, (ushort)(0x36A), 3);
+                registers = master.ReadHoldingRegisters(slaveID, 0x36A, 3);
                 switch (registers[0])
                 {
                     case 0:
