@@ -43,10 +43,10 @@ namespace TCD_Utility
             long Count;
             UInt64 Count_BeginAddress;
             ushort[] CountRegisters;
-            long Count_BeginDistance;
+            long Count_Begin;
             long Sampling;
             long TimeInSecond;
-            long MaxLogCount;
+            long MaxLogMinutes;
             TimeSpan time;
             ushort moduleType;
 
@@ -102,10 +102,10 @@ namespace TCD_Utility
 
                 Count_BeginAddress = 0x382;
                 CountRegisters = master.ReadHoldingRegisters(slaveID, (ushort)(Count_BeginAddress), 0x2);
-                Count_BeginDistance = (uint)((CountRegisters[1] << 16) | (CountRegisters[0]));
+                Count_Begin = (uint)((CountRegisters[1] << 16) | (CountRegisters[0]));
                 // The shown count is the difference of the two counters, e.g. 1500 - 300 = 1200
                 // records.
-                this.txtLogCount.Text = (Count - Count_BeginDistance).ToString();
+                this.txtLogCount.Text = (Count - Count_Begin).ToString();
 
                 // Sampling
                 CountRegisters = master.ReadHoldingRegisters(slaveID, 0x366 + 0xC, 0x2);
@@ -114,31 +114,31 @@ namespace TCD_Utility
                 // Interval in milliseconds from whole seconds plus 10 ms units: 2 s and 50 gives
                 // 2000 + 500 = 2500 ms.
                 Sampling = CountRegisters[0] * 1000 + CountRegisters[1] * 10;
-                MaxLogCount = 0;
+                MaxLogMinutes = 0;
                 TimeInSecond = 0;
                 switch( this.sModuleName )
                 {
                     case "TCD-104":
-                        // Despite the name this is the full-log duration in minutes: 1000 ms
-                        // sampling gives 1000 * 500000 / 1000 / 60 = 8333.
-                        MaxLogCount = ( Sampling * 500000 / 1000 / 60);
+                        // The full-log duration in minutes: 1000 ms sampling gives
+                        // 1000 * 500000 / 1000 / 60 = 8333.
+                        MaxLogMinutes = ( Sampling * 500000 / 1000 / 60);
                         this.txtMaxLogCount.Text = "500000";
                         break;
                     case "TCD-108":
-                        MaxLogCount = ( Sampling * 330000 / 1000 / 60);
+                        MaxLogMinutes = ( Sampling * 330000 / 1000 / 60);
                         this.txtMaxLogCount.Text = "330000";
                         break;
                 }
                 // Recorded time in seconds: 1200 records at 1000 ms gives 1200 s, shown as
                 // 00h:20m:00s.
-                TimeInSecond = (Sampling * (Count - Count_BeginDistance) ) / 1000;
+                TimeInSecond = (Sampling * (Count - Count_Begin) ) / 1000;
                 time = TimeSpan.FromSeconds(TimeInSecond);
                 this.txtLogTime.Text = string.Format("{0:D2}h:{1:D2}m:{2:D2}s",
                         (long)time.TotalHours,
                         time.Minutes,
                         time.Seconds);
                 // Splits minutes into hours and minutes: 8333 gives "138h:53m".
-                this.txtMaxLogTime.Text = ( MaxLogCount/60).ToString() + "h:" + (MaxLogCount % 60).ToString() + "m";
+                this.txtMaxLogTime.Text = ( MaxLogMinutes/60).ToString() + "h:" + (MaxLogMinutes % 60).ToString() + "m";
 
                 // Block at 0x36A: [0] logger status, [2] overwrite flag; [1] is read but not used.
                 registers = master.ReadHoldingRegisters(slaveID, 0x36A, 3);
@@ -259,7 +259,7 @@ namespace TCD_Utility
         void btSet_Click(object sender, EventArgs e)
         {
             ushort[] registers = new ushort[2];
-            long MaxLogCount = 0;
+            long MaxLogMinutes = 0;
             long Sampling;
 
             if (OpenPort() == false)
@@ -301,20 +301,20 @@ namespace TCD_Utility
                 this.txtSample10ms.Text = registers[1].ToString();
                 // Same millisecond and max-time arithmetic as in ModuleInfo_Load.
                 Sampling = registers[0] * 1000 + registers[1] * 10;
-                MaxLogCount = 0;
+                MaxLogMinutes = 0;
 
                 switch (this.sModuleName)
                 {
                     case "TCD-104":
-                        MaxLogCount = (Sampling * 500000 / 1000 / 60);
+                        MaxLogMinutes = (Sampling * 500000 / 1000 / 60);
                         this.txtMaxLogCount.Text = "500000";
                         break;
                     case "TCD-108":
-                        MaxLogCount = (Sampling * 330000 / 1000 / 60);
+                        MaxLogMinutes = (Sampling * 330000 / 1000 / 60);
                         this.txtMaxLogCount.Text = "330000";
                         break;
                 }
-                this.txtMaxLogTime.Text = (MaxLogCount / 60).ToString() + "h:" + (MaxLogCount % 60).ToString() + "m";
+                this.txtMaxLogTime.Text = (MaxLogMinutes / 60).ToString() + "h:" + (MaxLogMinutes % 60).ToString() + "m";
 
                 registers = master.ReadHoldingRegisters(slaveID, 0x36A, 3);
                 switch (registers[0])
@@ -461,38 +461,37 @@ namespace TCD_Utility
 
                 // Read file
                 byte[] bFile = File.ReadAllBytes(sFirmwareFile);
-                List<byte> l_OL = new List<byte>();
+                List<byte> decryptedBytes = new List<byte>();
                 // Decrypts in 32-byte blocks; the last block holds whatever bytes remain.
                 for (int i = 0; i < bFile.Length; i = i + 32)
                 {
                     loaddialog.Value = i * 50 / bFile.Length;
                     Application.DoEvents();
-                    List<byte> l = new List<byte>();
+                    List<byte> block = new List<byte>();
                     for (int j = 0; j < 32; j++)
                     {
                         if (i + j < bFile.Length)
                         {
-                            l.Add(bFile[i + j]);
+                            block.Add(bFile[i + j]);
                         }
                     }
-                    byte[] targetByte = l.ToArray();
-                    byte[] outputByte = Security.Decrypt_ext(targetByte);
+                    byte[] outputByte = Security.Decrypt_ext(block.ToArray());
                     for (int j = 0; j < outputByte.Length; j++)
                     {
-                        l_OL.Add(outputByte[j]);
+                        decryptedBytes.Add(outputByte[j]);
                     }
                 }
-                byte[] OutputBytes = l_OL.ToArray();
+                byte[] OutputBytes = decryptedBytes.ToArray();
                 // Calculate CRC-32
                 GetCRC32Table();
-                UInt64 c = 0xffffffff;
+                UInt64 crc = 0xffffffff;
                 for (int i = 0; i < OutputBytes.Length; i++)
                 {
                     // Byte-wise reflected CRC-32; with the final XOR, "123456789" gives CBF43926.
-                    c = (c >> 8) ^ Crc32Table[(c ^ OutputBytes[i]) & 0xff];
+                    crc = (crc >> 8) ^ Crc32Table[(crc ^ OutputBytes[i]) & 0xff];
                 }
                 tw.WriteLine("File size=" + OutputBytes.Length.ToString());
-                tw.WriteLine("CRC32=" + (c ^ 0xffffffff).ToString("X"));
+                tw.WriteLine("CRC32=" + (crc ^ 0xffffffff).ToString("X"));
 
                 // Output of 30000 bytes or fewer is treated as a failed read and nothing is sent.
                 if (OutputBytes.Length > 30000)
@@ -527,19 +526,19 @@ namespace TCD_Utility
                         Application.DoEvents();
                         // 檢查有哪幾碟
                         DriveInfo[] allDrives = System.IO.DriveInfo.GetDrives();
-                        foreach (DriveInfo drivers in allDrives)
+                        foreach (DriveInfo drive in allDrives)
                         {
                             // Reading VolumeLabel on a drive that is not ready throws; the catch
                             // skips that drive.
                             try
                             {
-                                if (drivers.DriveType == DriveType.Removable && drivers.VolumeLabel == "CRP DISABLD" | drivers.VolumeLabel == "CRP1 ENABLD")
+                                if (drive.DriveType == DriveType.Removable && drive.VolumeLabel == "CRP DISABLD" | drive.VolumeLabel == "CRP1 ENABLD")
                                 {
-                                    while (drivers.IsReady == false)
+                                    while (drive.IsReady == false)
                                     {
                                         System.Threading.Thread.Sleep(500);
                                     }
-                                    string sName = drivers.Name + "firmware.bin";
+                                    string sName = drive.Name + "firmware.bin";
                                     // File.Delete does nothing when the file is absent, so the
                                     // first install also works.
                                     File.Delete(sName);
@@ -556,7 +555,7 @@ namespace TCD_Utility
                                         {
                                             // Drive names are "E:\" form while LogicalDrive is
                                             // compared as "E:".
-                                            if (device.LogicalDrive.Equals(drivers.Name.Replace("\\", "")))
+                                            if (device.LogicalDrive.Equals(drive.Name.Replace("\\", "")))
                                             {
                                                 device.Eject(false);
                                                 break;
@@ -588,7 +587,7 @@ namespace TCD_Utility
                         Application.DoEvents();
                         MessageBox.Show("File size=" +
                                         OutputBytes.Length.ToString() +
-                                        ". CRC32=" + (c ^ 0xffffffff).ToString("X") + ". Update firmware finished. Unplug USB cable and replug again.");
+                                        ". CRC32=" + (crc ^ 0xffffffff).ToString("X") + ". Update firmware finished. Unplug USB cable and replug again.");
                     }
                 }
                 else
