@@ -1025,8 +1025,8 @@ namespace TCD_Utility
         /// </summary>
         private void BtImport_Click(object sender, EventArgs e)
         {
-            string Last_ExportedAnalysisSettingFile = config.GetSetting("LastImportAnalysisSettingFile");
-            if (Last_ExportedAnalysisSettingFile == "")
+            string Last_ImportedAnalysisSettingFile = config.GetSetting("LastImportAnalysisSettingFile");
+            if (Last_ImportedAnalysisSettingFile == "")
             {
                 if (!Directory.Exists(App.app.Path + "AnalysisSettings\\"))
                     Directory.CreateDirectory(App.app.Path + "AnalysisSettings\\");
@@ -1034,9 +1034,9 @@ namespace TCD_Utility
             }
             else
             {
-                if (File.Exists(Last_ExportedAnalysisSettingFile))
+                if (File.Exists(Last_ImportedAnalysisSettingFile))
                 {
-                    openFileDlgOpen.InitialDirectory = Path.GetDirectoryName(Last_ExportedAnalysisSettingFile);
+                    openFileDlgOpen.InitialDirectory = Path.GetDirectoryName(Last_ImportedAnalysisSettingFile);
                 }
                 else
                 {
@@ -1048,7 +1048,7 @@ namespace TCD_Utility
             openFileDlgOpen.Filter = "Analysis Setting File (*.asf)|*.asf";
             // Prefills the last imported path. CheckFileExists makes the dialog accept only an
             // existing file.
-            openFileDlgOpen.FileName = Last_ExportedAnalysisSettingFile;
+            openFileDlgOpen.FileName = Last_ImportedAnalysisSettingFile;
             openFileDlgOpen.CheckFileExists = true;
             if (openFileDlgOpen.ShowDialog() == DialogResult.OK)
             {
