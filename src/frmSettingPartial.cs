@@ -502,7 +502,7 @@ namespace TCD_Utility
         /// <param name="e"></param>
         private void txtEnter_KeyUp(object sender, KeyEventArgs e)
         {
-            if ((e.KeyCode == Keys.Return) || (e.KeyCode == Keys.Return))
+            if (e.KeyCode == Keys.Return)
             {
                 // Moves forward in tab order and wraps. From txtConditionMax (tab 3), Enter goes
                 // to btOK (tab 4).
